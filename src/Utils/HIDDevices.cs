@@ -61,7 +61,7 @@ public struct HIDP_CAPS
     /// <summary>
     /// 保留
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 17)]
     public short[] Reserved;
 
     /// <summary>
