@@ -59,11 +59,13 @@ public class LightingHubTests : IClassFixture<WebApplicationFactory<Program>>
         // means the connection has joined EngineMonitors.
         await connection.InvokeAsync("RequestCurrentStatus");
 
+        Task<string> Next() => received.Reader.ReadAsync().AsTask().WaitAsync(Timeout);
+
         async Task<string> SendAndReceive()
         {
             await hubContext.Clients.Group(ApplicationConst.SignalR.RealTimeDataGroup).SendAsync("Data", "real-time");
             await hubContext.Clients.Group(ApplicationConst.SignalR.EngineMonitorsGroup).SendAsync("Data", "marker");
-            return await received.Reader.ReadAsync().AsTask().WaitAsync(Timeout);
+            return await Next();
         }
 
         Assert.Equal("marker", await SendAndReceive());
@@ -72,7 +74,7 @@ public class LightingHubTests : IClassFixture<WebApplicationFactory<Program>>
         var confirmation = await established.Task.WaitAsync(Timeout);
         Assert.Equal(connection.ConnectionId, confirmation.GetProperty("connectionId").GetString());
         Assert.Equal("real-time", await SendAndReceive());
-        Assert.Equal("marker", await received.Reader.ReadAsync().AsTask().WaitAsync(Timeout));
+        Assert.Equal("marker", await Next());
 
         await connection.InvokeAsync("UnsubscribeFromRealTimeData");
         Assert.Equal("marker", await SendAndReceive());
