@@ -174,7 +174,7 @@ public struct SP_INTERFACE_DEVICE_DATA_64
     /// <summary>
     /// 结构大小
     /// </summary>
-    public long cbSize;
+    public int cbSize;
     /// <summary>
     /// 接口类GUID
     /// </summary>
@@ -186,7 +186,7 @@ public struct SP_INTERFACE_DEVICE_DATA_64
     /// <summary>
     /// 保留字段
     /// </summary>
-    public int Reserved;
+    public long Reserved;
 }
 
 /// <summary>
@@ -211,7 +211,7 @@ public struct SP_INTERFACE_DEVICE_DATA
     /// <summary>
     /// 保留字段
     /// </summary>
-    public int Reserved;
+    public IntPtr Reserved;
 }
 
 /// <summary>
@@ -236,5 +236,5 @@ public struct SP_DEVINFO_DATA
     /// <summary>
     /// Reserved. Do not use.
     /// </summary>
-    public int Reserved;
+    public IntPtr Reserved;
 }

@@ -35,4 +35,16 @@ public class HIDDevicesTests
             caps.NumberFeatureDataIndices,
         });
     }
+
+    [Fact]
+    public void SetupApiStructs_MatchTheNativeLayout()
+    {
+        // setupapi.h: DWORD cbSize, GUID, DWORD, ULONG_PTR Reserved; cbSize is set to the marshaled size.
+        var size = IntPtr.Size == 8 ? 32 : 28;
+        Assert.Equal(size, Marshal.SizeOf<SP_DEVINFO_DATA>());
+        Assert.Equal(size, Marshal.SizeOf<SP_INTERFACE_DEVICE_DATA>());
+        Assert.Equal(32, Marshal.SizeOf<SP_INTERFACE_DEVICE_DATA_64>());
+        Assert.Equal(4, (int)Marshal.OffsetOf<SP_INTERFACE_DEVICE_DATA_64>(nameof(SP_INTERFACE_DEVICE_DATA_64.InterfaceClassGuid)));
+        Assert.Equal(20, (int)Marshal.OffsetOf<SP_INTERFACE_DEVICE_DATA_64>(nameof(SP_INTERFACE_DEVICE_DATA_64.Flags)));
+    }
 }
