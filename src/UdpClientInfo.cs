@@ -48,7 +48,7 @@ public class UdpClientInfo : IDisposable
     /// <summary>
     /// 初始化
     /// </summary>
-    public UdpClientInfo(System.Net.Sockets.UdpClient client, CancellationTokenSource cancellationTokenSource, Task listenTask, string listenIP, int port)
+    public UdpClientInfo(UdpClient client, CancellationTokenSource cancellationTokenSource, Task listenTask, string listenIP, int port)
     {
         Client = client;
         CancellationTokenSource = cancellationTokenSource;

@@ -135,7 +135,7 @@ public struct SP_DEVICE_INTERFACE_DETAIL_DATA
 /// <summary>
 /// Windows UDID，是一个 128 bit 的 数字标识符
 /// </summary>
-[StructLayout(LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 public struct GUID
 {
     /// <summary>
