@@ -1,5 +1,6 @@
 using System.Text.Json.Serialization;
 using System.ComponentModel;
+using Admin.NET.Plugin.VoiceControlLighting.Const;
 
 namespace Admin.NET.Plugin.VoiceControlLighting.Dto;
 
@@ -17,35 +18,34 @@ public class UdpSendRequest
     public string Content { get; set; } = string.Empty;
 
     /// <summary>
-    /// These defaults apply only when the incoming JSON leaves the field out. They repeat the
-    /// values in ApplicationConst.Database and ApplicationConst.Udp and have to be kept in step
-    /// with them by hand.
+    /// These defaults apply only when the incoming JSON leaves the field out. They are the
+    /// values in ApplicationConst.Database and ApplicationConst.Udp.
     /// </summary>
     [Description("数据库服务器IP")]
     [JsonPropertyName("sqlServerIP")]
-    public string SqlServerIP { get; set; } = "192.168.1.6";
+    public string SqlServerIP { get; set; } = ApplicationConst.Database.DefaultServer;
 
     [Description("数据库服务器端口")]
     [JsonPropertyName("sqlServerPort")]
-    public int SqlServerPort { get; set; } = 1433;
+    public int SqlServerPort { get; set; } = ApplicationConst.Database.DefaultPort;
 
     [Description("数据库名称")]
     [JsonPropertyName("sqlDatabase")]
-    public string SqlDatabase { get; set; } = "BLE_WMS";
+    public string SqlDatabase { get; set; } = ApplicationConst.Database.DefaultDatabase;
 
     [Description("数据库用户名")]
     [JsonPropertyName("sqlUsername")]
-    public string SqlUsername { get; set; } = "sa";
+    public string SqlUsername { get; set; } = ApplicationConst.Database.DefaultUsername;
 
     [Description("数据库密码")]
     [JsonPropertyName("sqlPassword")]
-    public string SqlPassword { get; set; } = "<db-password>";
+    public string SqlPassword { get; set; } = ApplicationConst.Database.DefaultPassword;
 
     [Description("UDP监听IP")]
     [JsonPropertyName("udpListenIP")]
-    public string UdpListenIP { get; set; } = "192.168.1.6";
+    public string UdpListenIP { get; set; } = ApplicationConst.Udp.DefaultListenIP;
 
     [Description("UDP监听端口")]
     [JsonPropertyName("udpPort")]
-    public int UdpPort { get; set; } = 1053;
+    public int UdpPort { get; set; } = ApplicationConst.Udp.DefaultPort;
 }
