@@ -1,3 +1,4 @@
+using Admin.NET.Plugin.VoiceControlLighting.Const;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.Extensions.Logging;
 using System.Collections.Concurrent;
@@ -45,10 +46,8 @@ public class LightingHub : Hub
             connectionId, userName, Context.GetHttpContext()?.Request.Headers["Origin"].ToString());
 
         // Every connection joins this group on connect, without asking. RealTimeData is joined
-        // only through SubscribeToRealTimeData. Both group names are literals repeating
-        // ApplicationConst.SignalR, so changing one without the other sends messages to a
-        // different group.
-        await Groups.AddToGroupAsync(connectionId, "EngineMonitors");
+        // only through SubscribeToRealTimeData.
+        await Groups.AddToGroupAsync(connectionId, ApplicationConst.SignalR.EngineMonitorsGroup);
 
         await base.OnConnectedAsync();
     }
@@ -83,7 +82,7 @@ public class LightingHub : Hub
     /// <returns></returns>
     public async Task SubscribeToRealTimeData()
     {
-        await Groups.AddToGroupAsync(Context.ConnectionId, "RealTimeData");
+        await Groups.AddToGroupAsync(Context.ConnectionId, ApplicationConst.SignalR.RealTimeDataGroup);
         _logger.LogInformation("客户端 {ConnectionId} 订阅实时数据", Context.ConnectionId);
 
         // 立即发送连接确认消息
@@ -101,7 +100,7 @@ public class LightingHub : Hub
     /// <returns></returns>
     public async Task UnsubscribeFromRealTimeData()
     {
-        await Groups.RemoveFromGroupAsync(Context.ConnectionId, "RealTimeData");
+        await Groups.RemoveFromGroupAsync(Context.ConnectionId, ApplicationConst.SignalR.RealTimeDataGroup);
         _logger.LogInformation("客户端 {ConnectionId} 取消订阅实时数据", Context.ConnectionId);
     }
 
